@@ -24,5 +24,11 @@ public class DragMoveCam : MonoBehaviour {
 		CurCamRotation = new Vector3(Mathf.Clamp(CurCamRotation.x, -80f, 35f), CurCamRotation.y, CurCamRotation.z);
 		MainCamera.MoveRotation(Quaternion.Euler(CurCamRotation));
 	}
+
+	public void Turn180()
+	{
+		CurCamRotation += new Vector3(0, 180, 0);
+		MainCamera.MoveRotation(Quaternion.Euler(CurCamRotation));
+	}
 	
 }
