@@ -43,7 +43,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T component = new T();
-			component.name = name;
 			component.gameObject = this;
 			Components.Add(component);
 			return component;
