@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -20,7 +19,7 @@ public static class Program
 		string line;
 		while(!HasQuit && (line = Console.ReadLine()) != null)
 		{
-			var before = Scene.Objects.ToDictionary(o => o, Shown);
+			var before = Scene.Objects.ToDictionary(o => o, OnScreen);
 			try
 			{
 				Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
@@ -31,7 +30,7 @@ public static class Program
 			}
 			foreach(GameObject o in Scene.Objects)
 			{
-				var now = Shown(o);
+				var now = OnScreen(o);
 				if(now.shown != before[o].shown)
 				{
 					Console.WriteLine(o.name + (now.shown ? " shown" : " hidden"));
@@ -48,7 +47,7 @@ public static class Program
 		}
 	}
 
-	static (bool shown, string text, int clips) Shown(GameObject inObject)
+	static (bool shown, string text, int clips) OnScreen(GameObject inObject)
 	{
 		UILabel label = inObject.GetComponent<UILabel>();
 		Animation animation = inObject.GetComponent<Animation>();
@@ -81,7 +80,7 @@ public static class Program
 		}
 		else if(path.Length > 1)
 		{
-			Member(target, path[1], inWords.Length > 1 ? inWords[1] : null);
+			Member(target, path[1], inWords.Skip(1).ToArray());
 		}
 		else if(inWords.Length == 2 && (inWords[1] == "show" || inWords[1] == "hide"))
 		{
@@ -108,28 +107,47 @@ public static class Program
 
 	/// <summary>
 	/// Prints a public field or property of one of the object's components, after setting it to
-	/// inValue when one is given, as the inspector does.
+	/// the first value when one is given, as the inspector does; or calls a public method with the
+	/// values (a Vector3 as x,y,z) and prints what it returns.
 	/// </summary>
-	static void Member(GameObject inObject, string inMember, string inValue)
+	static void Member(GameObject inObject, string inMember, string[] inValues)
 	{
 		foreach(Component component in inObject.GetComponents<Component>())
 		{
 			FieldInfo field = component.GetType().GetField(inMember);
 			PropertyInfo property = component.GetType().GetProperty(inMember);
-			if(field == null && property == null)
+			MethodInfo method = component.GetType().GetMethod(inMember);
+			object result;
+			if(method != null)
+			{
+				result = method.Invoke(component, method.GetParameters().Select((p, i) => i < inValues.Length ? Parse(inValues[i], p.ParameterType) : p.DefaultValue).ToArray());
+			}
+			else if(field != null || property != null)
+			{
+				if(inValues.Length > 0)
+				{
+					field?.SetValue(component, Parse(inValues[0], field.FieldType));
+					property?.SetValue(component, Parse(inValues[0], property.PropertyType));
+				}
+				result = field != null ? field.GetValue(component) : property.GetValue(component);
+			}
+			else
 			{
 				continue;
 			}
-			if(inValue != null)
-			{
-				Type type = field != null ? field.FieldType : property.PropertyType;
-				object value = type.IsEnum ? Enum.Parse(type, inValue) : Convert.ChangeType(inValue, type, CultureInfo.InvariantCulture);
-				field?.SetValue(component, value);
-				property?.SetValue(component, value);
-			}
-			Console.WriteLine(inObject.name + "." + inMember + " = " + (field != null ? field.GetValue(component) : property.GetValue(component)));
+			Console.WriteLine(inObject.name + "." + inMember + " = " + result);
 			return;
 		}
 		Console.WriteLine(inObject.name + " has no " + inMember);
+	}
+
+	static object Parse(string inText, Type inType)
+	{
+		if(inType == typeof(Vector3))
+		{
+			float[] xyz = inText.Split(',').Select(t => float.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+			return new Vector3(xyz[0], xyz[1], xyz[2]);
+		}
+		return inType.IsEnum ? Enum.Parse(inType, inText) : Convert.ChangeType(inText, inType, CultureInfo.InvariantCulture);
 	}
 }

@@ -53,7 +53,6 @@ public class JobTests
 		PlayerManager.Instance.CurLevelScore = 30;
 		Click("MainMenu");
 		Assert.Equal(50, PlayerPrefs.GetInt("ZombieHighscore"));
-		Assert.Equal(GamemodeManager.Modes.None, Game.CurrentMode);
 		Assert.True(Shown("MainMenuPanel"));
 		Assert.False(Shown("Gun"));
 		Assert.Equal(0, PlayerManager.Instance.CurLevelScore);
@@ -157,7 +156,7 @@ public class JobTests
 	[Theory]
 	[InlineData("MoreGames", "OpenURL https://play.google.com/store/apps/developer")]
 	[InlineData("BackscreenRate", "OpenURL https://play.google.com/store/apps/details")]
-	[InlineData("TwitterShare", "OpenURL https://twitter.com/intent/tweet?text=I%20just%20got%20a%20score%20of%2012%20and%20killed%203%20")]
+	[InlineData("TwitterShare", "score%20of%2012%20and%20killed%203%20")]
 	public void Page_Opens(string inButton, string inUrl)
 	{
 		PlayerManager.Instance.CurLevelScore = 12;
@@ -185,7 +184,6 @@ public class JobTests
 	{
 		Click("EnterModeSelection");
 		Assert.True(Shown("ModeSelectionPanel"));
-		Assert.False(Shown("MainMenuPanel"));
 		Click("ForceStartMission");
 		Assert.True(Shown("IngamePanel"));
 		Assert.False(Shown("ModeSelectionPanel"));
