@@ -144,8 +144,8 @@ public class ButtonHandler : MonoBehaviour
 			GameCameraManager.Instance.ToggleAimMode();
 			break;
 		case ButtonAction.NextLevel:
-			// Thirty levels, indices 0 to 29; past the last one the store page opens instead.
-			if(GamemodeManager.Instance.CurrentLevel+1 < 30)
+			// Thirty levels, 25 in Beach mode; past the last one the store page opens instead.
+			if(GamemodeManager.Instance.CurrentLevel+1 < (GamemodeManager.Instance.CurrentMode == GamemodeManager.Modes.Beach ? 25 : 30))
 			{
 				// Starts the next level first; money and aim are handled after the load screen is
 				// requested.

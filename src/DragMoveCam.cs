@@ -14,6 +14,10 @@ public class DragMoveCam : MonoBehaviour {
 	void OnEnable () {
 		// The start angle is taken from the camera so the first drag does not jump.
 		CurCamRotation = MainCamera.transform.rotation.eulerAngles;
+		if(CurCamRotation.x > 180f)
+		{
+			CurCamRotation.x -= 360f;
+		}
 	}
 	
 	void OnDrag(Vector2 Delta) 

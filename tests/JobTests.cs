@@ -98,6 +98,10 @@ public class JobTests
 		Click("NextLevel");
 		Assert.Equal(29, Game.CurrentLevel);
 		Assert.Equal(100, Game.CurrentMoney);
+		Game.CurrentMode = GamemodeManager.Modes.Beach;
+		Game.CurrentLevel = 24;
+		Click("NextLevel");
+		Assert.Equal(24, Game.CurrentLevel);
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer", Output.ToString());
 	}
 
@@ -322,8 +326,11 @@ public class JobTests
 	{
 		GameObject area = Find("DragArea");
 		Transform camera = Find("Camera").transform;
+		camera.rotation = Quaternion.Euler(new Vector3(350, 0, 0));
+		area.SetActive(false);
+		area.SetActive(true);
 		area.SendMessage("OnDrag", new Vector2(10, 20));
-		Assert.Equal(new Vector3(20, -10, 0), camera.rotation.eulerAngles);
+		Assert.Equal(new Vector3(10, -10, 0), camera.rotation.eulerAngles);
 		area.SendMessage("OnDrag", new Vector2(0, 100));
 		Assert.Equal(35, camera.rotation.eulerAngles.x);
 		area.SendMessage("OnDrag", new Vector2(0, -500));
