@@ -27,7 +27,7 @@ public class CoverManager : MonoBehaviour
 	public int GetNearestCover(Vector3 Position, bool RequireForward = true)
 	{
 		// -1 means no free cover; bestDist stays -1 until the first pick.
-		int bestIni = -1;
+		int bestID = -1;
 		float bestDist = -1;
 		for(int i = 0; i<CoverInfo.Count; i++)
 		{
@@ -38,14 +38,14 @@ public class CoverManager : MonoBehaviour
 				
 				// Only the first pick needs to be forward; later picks replace it by distance
 				// alone, forward or not. With bestDist at -1, no distance beats it before then.
-				if(Vector3.Distance(Position, CoverInfo[i].CoverTransform.position) < bestDist || (bestIni < 0 && (ThisIsFowards || !RequireForward)))
+				if(Vector3.Distance(Position, CoverInfo[i].CoverTransform.position) < bestDist || (bestID < 0 && (ThisIsFowards || !RequireForward)))
 				{
-					bestIni = i;
+					bestID = i;
 					bestDist = ThisDist;
 				}
 			}
 		}
-		return bestIni;
+		return bestID;
 	}
 	
 	public Transform GetTransformByID(int ID)
